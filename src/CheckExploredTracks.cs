@@ -23,7 +23,7 @@ public class CheckExploredTracks : MonoBehaviour {
 		}
 		if (exploredTracksCount == tracksCount) {
 			if (SocialInstance.Instance) {
-				SocialInstance.Instance.UnlockAchievement ("ACHIEVEMENT_EXPLORE_TRACKS_ID");
+				SocialInstance.Instance.UnlockAchievement (GPGSIds.achievement_explore_all_tracks);
 			}
 		}
 	}

@@ -97,7 +97,13 @@ public class GarageController : MonoBehaviour
 
     public void OnBtnBuyPart()
     {
-
+        int curMoney = money.GetMoney();
+        // Like OnBtnBuy, for the shown car's selected part; coins are taken in PlayerBuyPart.
+        CommonPart part = GetCarTransform().GetComponent<TuningManagerPrices>().selectedPart;
+        if (curMoney >= part.price)
+            guiController.dialogBuyingPart.SetActive(true);
+        else
+            guiController.dialogNoMoney.SetActive(true);
     }
 
     public void FreeCoinsReward()
@@ -134,7 +140,7 @@ public class GarageController : MonoBehaviour
 
     public void OnBtnNextScene()
     {
-        PhotonNetwork.LoadLevel("Menu");
+        PhotonNetwork.LoadLevel(nextSceneName);
     }
 
     public void OnBtnPrevScene()
@@ -230,7 +236,7 @@ public class GarageController : MonoBehaviour
         // must reach 5.
         if (k == cars.Length)
             if (SocialInstance.Instance)
-                SocialInstance.Instance.UnlockAchievement("ACHIEVEMENT_ID_ALL_CARS_UNLOCKED");
+                SocialInstance.Instance.UnlockAchievement(GPGSIds.achievement_unlock_all_cars);
     }
     //купим денег за реал деньги
     public void PlayerBuyCoins(int amount)
@@ -251,7 +257,12 @@ public class GarageController : MonoBehaviour
 
     public void PlayerBuyPart()
     {
-
+        CommonPart part = GetCarTransform().GetComponent<TuningManagerPrices>().selectedPart;
+        money.AddMoney(-part.price);
+        part.unlocked = true;
+        CarPartCategory category = part.transform.parent.GetComponent<CarPartCategory>();
+        category.UnlockedPart(System.Array.IndexOf(category.parts, part));
+        FindObjectOfType<TuningManagerGarage>().OnBtnPart(part.carPartIndex);
     }
 
     //нужен для других скриптов

@@ -38,6 +38,7 @@ public class SpawnBonus2 : MonoBehaviour
     IEnumerator OnBtnNextCoroutine()
     {
         yield return new WaitForSeconds(1);
+        GoToGarage();
     }
 
     void GoToGarage()
