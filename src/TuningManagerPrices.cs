@@ -20,6 +20,7 @@ public class TuningManagerPrices : MonoBehaviour
 
     void SelectPart(CarPartCategories category, int num)
     {
+        selectedPart = null;
         foreach (CommonPart part in GetComponentsInChildren<CommonPart>())
         {
             if (part.carPartCategoryName != category)
@@ -34,7 +35,7 @@ public class TuningManagerPrices : MonoBehaviour
     public void SetUnlockedPartsStr()
     {
         GarageGUIController guiController = FindObjectOfType<GarageGUIController>();
-        if (guiController && selectedPart)
-            guiController.ShowBuyPart(!selectedPart.unlocked, selectedPart.price);
+        if (guiController)
+            guiController.ShowBuyPart(selectedPart && !selectedPart.unlocked, selectedPart ? selectedPart.price : 0);
     }
 }

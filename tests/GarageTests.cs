@@ -112,5 +112,6 @@ public class GarageTests : GameTest
             garage.SendMessage(action);
         Assert.Equal(scene, SceneManager.GetActiveScene().name);
         Assert.False(garage);
+        Assert.Equal("000000000", PlayerPrefs.GetString("InstalledParts0"));
     }
 }

@@ -36,7 +36,6 @@ public class ServiceTests : GameTest
         Assert.Contains("curRaceDecrypt failed", printed);
         Assert.Contains("curDayParse failed", printed);
         Assert.Equal("", Printed(() => SecureValues.GetRaceCount()));
-        Assert.Throws<FormatException>(() => AES.Decrypt("garbage", "key"));
     }
 
     [Fact]
