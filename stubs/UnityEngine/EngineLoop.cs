@@ -27,9 +27,10 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects { get { return GameObject.all.ToArray(); } }
 
+        // The object of that name, an active one first.
         public static GameObject Find(string name)
         {
-            return GameObject.all.FirstOrDefault(g => g.name == name);
+            return GameObject.all.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
         }
 
         // One frame: Start where it is due, Update, then the coroutines whose wait is over.
