@@ -25,8 +25,6 @@ namespace UnityEngine
         // The key that goes up in the next frame.
         public static KeyCode keyUp;
 
-        public static IEnumerable<GameObject> Objects { get { return GameObject.all.ToArray(); } }
-
         // The object of that name, an active one first.
         public static GameObject Find(string name)
         {
