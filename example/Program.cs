@@ -30,6 +30,8 @@ public static class Program
                 Console.WriteLine("Error: " + e.Message);
             }
         }
+        // The game quits: the scene ends, so the shown car saves its setup.
+        EngineLoop.EndScene();
     }
 
     static void Run(string[] words)

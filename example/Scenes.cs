@@ -72,8 +72,8 @@ public static class Scenes
         bonus.money = money;
         bonus.garageObjs = new[] { ui.gameObject, cars.gameObject, tuning.gameObject };
         bonus.showroomObjs = new[] { room.gameObject };
-        bonus.faderGarage = Fader("FaderGarage");
-        bonus.faderShowroom = Fader("FaderShowroom");
+        bonus.faderGarage = Fader("FaderGarage", ui);
+        bonus.faderShowroom = Fader("FaderShowroom", room);
         bonus.boxSpoiler = Mesh("BoxSpoiler", room).gameObject;
         bonus.boxRims = Mesh("BoxRims", room).gameObject;
         bonus.btnBroke = Make("BtnBroke", room);
@@ -87,6 +87,22 @@ public static class Scenes
         Transform prizes = Make("Prizes", null, false).transform;
         bonus.spoilers = new[] { Mesh("PrizeSpoiler1", prizes).gameObject, Mesh("PrizeSpoiler2", prizes).gameObject, null };
         bonus.rims = new[] { Mesh("PrizeRims1", prizes).gameObject, null, Mesh("PrizeRims3", prizes).gameObject };
+
+        // The showroom's variant, wired to the same objects.
+        SpawnBonus2 bonus2 = Make<SpawnBonus2>("Bonus2");
+        bonus2.money = money;
+        bonus2.garageObjs = bonus.garageObjs;
+        bonus2.showroomObjs = bonus.showroomObjs;
+        bonus2.faderGarage = bonus.faderGarage;
+        bonus2.faderShowroom = bonus.faderShowroom;
+        bonus2.boxSpoiler = bonus.boxSpoiler;
+        bonus2.boxRims = bonus.boxRims;
+        bonus2.btnBroke = bonus.btnBroke;
+        bonus2.btnTake = bonus.btnTake;
+        bonus2.spawnSpoilers = bonus.spawnSpoilers;
+        bonus2.spawnRims = bonus.spawnRims;
+        bonus2.spoilers = bonus.spoilers;
+        bonus2.rims = bonus.rims;
 
         ToggleCarDamage settings = Make<ToggleCarDamage>("Settings");
         settings.toggleCarDamage = Make<Toggle>("ShadowsToggle", settings.transform).gameObject;
@@ -133,18 +149,24 @@ public static class Scenes
         tuning.rimsFR = Rims("RimFR", 2, tuning.wheels);
         tuning.rimsRL = Rims("RimRL", 2, tuning.wheels);
         tuning.rimsRR = Rims("RimRR", 2, tuning.wheels);
-        tuning.alloyRims = tuning.wheels.GetComponentsInChildren<Renderer>(true).Where(r => r.name.Contains("Wheel_Disk_")).ToArray();
         tuning.rimsBonusFL = Rims("BonusRimFL", 1, tuning.wheelsBonus);
         tuning.rimsBonusFR = Rims("BonusRimFR", 1, tuning.wheelsBonus);
         tuning.rimsBonusRL = Rims("BonusRimRL", 1, tuning.wheelsBonus);
         tuning.rimsBonusRR = Rims("BonusRimRR", 1, tuning.wheelsBonus);
+        tuning.alloyRims = car.GetComponentsInChildren<Renderer>(true).Where(r => r.name.Contains("Wheel_Disk_")).ToArray();
 
         Transform parts = Make("Parts", car.transform).transform;
         Category(parts, CarPartCategories.BumperFront)[0].gameObject.AddComponent<OriginalPart>().originalPart = new[] { Make("Grille", car.transform).transform };
-        MaterialPart xenon = Category(parts, CarPartCategories.HeadLights)[1].gameObject.AddComponent<MaterialPart>();
+        CommonPart[] lights = Category(parts, CarPartCategories.HeadLights);
+        MaterialPart ownLights = lights[0].gameObject.AddComponent<MaterialPart>();
+        ownLights.material = tuning.frontLightsMesh.sharedMaterial;
+        ownLights.materialModel = tuning.frontLightsMesh.transform;
+        MaterialPart xenon = lights[1].gameObject.AddComponent<MaterialPart>();
         xenon.material = new Material("Xenon");
         xenon.materialModel = tuning.frontLightsMesh.transform;
-        LengthSetting length = Category(parts, CarPartCategories.LowRide)[1].gameObject.AddComponent<LengthSetting>();
+        CommonPart[] lowRide = Category(parts, CarPartCategories.LowRide);
+        lowRide[0].gameObject.AddComponent<LengthSetting>().chassis = body.transform;
+        LengthSetting length = lowRide[1].gameObject.AddComponent<LengthSetting>();
         length.wheelDeltaPosY = 0.1f;
         length.chassis = body.transform;
         Category(parts, CarPartCategories.Spoyler);
@@ -213,9 +235,9 @@ public static class Scenes
         return Enumerable.Range(0, count).Select(i => Make<Image>(name + i, parent)).ToArray();
     }
 
-    static GameObject Fader(string name)
+    static GameObject Fader(string name, Transform parent)
     {
-        Image image = Make<Image>(name);
+        Image image = Make<Image>(name, parent);
         image.color = new Color(0, 0, 0, 0);
         image.gameObject.AddComponent<LevelLoadFade>();
         return image.gameObject;

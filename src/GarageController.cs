@@ -229,11 +229,11 @@ public class GarageController : MonoBehaviour
     {
         int k=0;
         for (int i = 0; i < cars.Length; i++)
-            if (PlayerPrefs.GetInt("Car" + i + "Open", 0) == 1)
+            if (!cars[i].GetComponent<CarLocked>().carLocked || PlayerPrefs.GetInt("Car" + i + "Open", 0) == 1)
                 k++;
 
-        // The achievement needs every index from 0 to cars.Length - 1 saved as 1; with 5 cars, k
-        // must reach 5.
+        // The achievement needs every car owned: unlocked by the scene, or saved as Car{i}Open=1
+        // (a car bought earlier and not shown since still reads locked); with 5 cars, k must reach 5.
         if (k == cars.Length)
             if (SocialInstance.Instance)
                 SocialInstance.Instance.UnlockAchievement(GPGSIds.achievement_unlock_all_cars);

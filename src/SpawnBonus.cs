@@ -49,13 +49,15 @@ public class SpawnBonus : MonoBehaviour
         else if (rims.Length >= curDay && rims[curDay-1])
         {
             // When the day also has rims, the showroom fades out. After two seconds the rims box
-            // replaces the spoiler box, and takeRims sends the next break to the rims.
+            // replaces the spoiler box, takeRims sends the next break to the rims, and the showroom
+            // fades back in.
             faderShowroom.GetComponent<LevelLoadFade>().FadeAndLoadLevel(new Color32(0x0, 0x0, 0x0, 0x0), 1, false);
             yield return new WaitForSeconds(2);
             btnBroke.SetActive(true);
             boxSpoiler.SetActive(false);
             boxRims.SetActive(true);
             takeRims = true;
+            faderShowroom.GetComponent<LevelLoadFade>().FadeAndLoadLevel(new Color32(0x0, 0x0, 0x0, 0xFF), 1, true);
         }
         else
         {

@@ -47,6 +47,10 @@ public class TuningManagerGarage : MonoBehaviour
     {
         this.category = category;
         garageController.GetComponent<GarageGUIController>().partsPanel.SetActive(true);
+        // A new category withdraws any offer, so only a part clicked in it can be bought.
+        TuningManagerPrices prices = CurCar().GetComponent<TuningManagerPrices>();
+        prices.selectedPart = null;
+        prices.SetUnlockedPartsStr();
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -57,6 +56,8 @@ public class BonusTests : GameTest
         Assert.False(prize);
         Assert.True(Shown("BoxRims") && Shown("BtnBroke"));
         Assert.False(Shown("BoxSpoiler"));
+        Wait(1f);
+        Assert.Equal(0f, Get<Image>("FaderShowroom").color.a);
         bonus.OnBtnBroke();
         Assert.True(EngineLoop.Find("PrizeRims1(Clone)"));
         bonus.OnBtnTake();
@@ -72,9 +73,7 @@ public class BonusTests : GameTest
     public void ShowroomVariantMovesToTheRimsAndGoesBackOnNext()
     {
         Garage();
-        SpawnBonus2 bonus = new GameObject("Bonus2").AddComponent<SpawnBonus2>();
-        foreach (FieldInfo field in typeof(SpawnBonus2).GetFields())
-            field.SetValue(bonus, typeof(SpawnBonus).GetField(field.Name).GetValue(Get<SpawnBonus>("Bonus")));
+        SpawnBonus2 bonus = Get<SpawnBonus2>("Bonus2");
         bonus.GoToShowroom();
         Wait(1.1f);
         Assert.Equal(100, PlayerPrefs.GetInt("Money"));

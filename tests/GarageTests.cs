@@ -37,22 +37,23 @@ public class GarageTests : GameTest
     [Fact]
     public void BuyingACarNeedsTheMoneyAndTheLastOneUnlocksTheAchievement()
     {
-        PlayerPrefs.SetInt("Car0Open", 1);
-        PlayerPrefs.SetInt("Car1Open", 1);
         GarageController garage = Garage();
         garage.OnBtnPrev();
         garage.OnBtnBuy();
         Assert.True(Shown("DialogNoMoney"));
         Assert.False(Shown("DialogBuying"));
 
-        PlayerPrefs.SetInt("Money", 2500);
+        PlayerPrefs.SetInt("Money", 3500);
         garage.OnBtnBuy();
         Assert.True(Shown("DialogBuying"));
-        garage.PlayerBuyCar();
-        Assert.Equal(500, PlayerPrefs.GetInt("Money"));
+        Assert.DoesNotContain(GPGSIds.achievement_unlock_all_cars, Printed(garage.PlayerBuyCar));
+        Assert.Equal(1500, PlayerPrefs.GetInt("Money"));
         Assert.Equal(1, PlayerPrefs.GetInt("Car2Open"));
         Assert.False(Shown("LockMark"));
         Assert.True(Shown("BtnSelect") && Shown("TuningButtons"));
+
+        garage.OnBtnPrev();
+        Assert.Contains("Unlock achievement " + GPGSIds.achievement_unlock_all_cars, Printed(garage.PlayerBuyCar));
         Assert.Equal(100, PlayGamesPlatform.Instance.progress[GPGSIds.achievement_unlock_all_cars]);
     }
 

@@ -16,6 +16,10 @@ public class PartTests : GameTest
         Assert.True(Shown("BtnBuyPart") && Shown("Spoiler0"));
         Assert.False(Shown("Spoiler1"));
         Assert.Equal("300", Get<Text>("PartPrice").text);
+        tuning.OnBtnCategory((int)CarPartCategories.HeadLights);
+        Assert.False(Shown("BtnBuyPart"));
+        tuning.OnBtnCategory((int)CarPartCategories.Spoyler);
+        tuning.OnBtnPart(1);
 
         garage.OnBtnBuyPart();
         Assert.True(Shown("DialogNoMoney"));
@@ -53,12 +57,11 @@ public class PartTests : GameTest
         Assert.True(Get<CommonPart>("LowRidePart1").selected);
         Assert.False(Get<CommonPart>("LowRidePart0").selected);
 
-        Material before = Get<Renderer>("HeadLights").material;
-        prices.SetFrontLights(0);
-        Assert.Same(before, Get<Renderer>("HeadLights").material);
         prices.SetFrontLights(1);
         Assert.Equal("Xenon", Get<Renderer>("HeadLights").material.name);
         Assert.Equal("Reflection", Get<Renderer>("HeadLights").material.GetTexture("_Cube").name);
+        prices.SetFrontLights(0);
+        Assert.Equal("HeadLights", Get<Renderer>("HeadLights").material.name);
 
         prices.SetFrontBumper(1);
         Assert.False(Shown("Grille"));

@@ -72,6 +72,19 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
+    public void WithoutAutoConnectPlayGamesIsReachedOnlyAfterConnect()
+    {
+        Social.Active = new Local();
+        SceneManager.LoadScene(Scenes.Garage);
+        Get<SocialInstance>("Social").autoConnect = false;
+        EngineLoop.Step(0.1f);
+        SocialInstance social = SocialInstance.Instance;
+        Assert.Equal("", Printed(() => social.UnlockAchievement(GPGSIds.achievement_first_win)));
+        social.Connect();
+        Assert.Contains("Unlock achievement " + GPGSIds.achievement_first_win, Printed(() => social.UnlockAchievement(GPGSIds.achievement_first_win)));
+    }
+
+    [Fact]
     public void ExploringEveryTrackUnlocksTheAchievement()
     {
         for (int i = 1; i < 4; i++)

@@ -76,7 +76,7 @@ namespace UnityEngine
         }
 
         // Ends the scene: its active scripts get OnDisable and every object is gone.
-        internal static void EndScene()
+        public static void EndScene()
         {
             foreach (GameObject g in GameObject.all.ToArray())
                 if (g.transform.parent == null)
