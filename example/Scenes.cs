@@ -158,12 +158,13 @@ public static class Scenes
         Transform parts = Make("Parts", car.transform).transform;
         Category(parts, CarPartCategories.BumperFront)[0].gameObject.AddComponent<OriginalPart>().originalPart = new[] { Make("Grille", car.transform).transform };
         CommonPart[] lights = Category(parts, CarPartCategories.HeadLights);
+        Renderer glass = Mesh("HeadLightsGlass", car.transform);
         MaterialPart ownLights = lights[0].gameObject.AddComponent<MaterialPart>();
-        ownLights.material = tuning.frontLightsMesh.sharedMaterial;
-        ownLights.materialModel = tuning.frontLightsMesh.transform;
+        ownLights.material = glass.sharedMaterial;
+        ownLights.materialModel = glass.transform;
         MaterialPart xenon = lights[1].gameObject.AddComponent<MaterialPart>();
         xenon.material = new Material("Xenon");
-        xenon.materialModel = tuning.frontLightsMesh.transform;
+        xenon.materialModel = glass.transform;
         CommonPart[] lowRide = Category(parts, CarPartCategories.LowRide);
         lowRide[0].gameObject.AddComponent<LengthSetting>().chassis = body.transform;
         LengthSetting length = lowRide[1].gameObject.AddComponent<LengthSetting>();

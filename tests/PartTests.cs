@@ -57,11 +57,13 @@ public class PartTests : GameTest
         Assert.True(Get<CommonPart>("LowRidePart1").selected);
         Assert.False(Get<CommonPart>("LowRidePart0").selected);
 
-        prices.SetFrontLights(1);
-        Assert.Equal("Xenon", Get<Renderer>("HeadLights").material.name);
-        Assert.Equal("Reflection", Get<Renderer>("HeadLights").material.GetTexture("_Cube").name);
-        prices.SetFrontLights(0);
-        Assert.Equal("HeadLights", Get<Renderer>("HeadLights").material.name);
+        Get<TuningManagerCar>("Car0").SetFrontLights(1, true);
+        Assert.Equal("HeadLights1", Get<Renderer>("HeadLights").material.mainTexture.name);
+        Assert.Equal("Xenon", Get<Renderer>("HeadLightsGlass").material.name);
+        Assert.Equal("Reflection", Get<Renderer>("HeadLightsGlass").material.GetTexture("_Cube").name);
+        Get<TuningManagerCar>("Car0").SetFrontLights(0, true);
+        Assert.Equal("HeadLights0", Get<Renderer>("HeadLights").material.mainTexture.name);
+        Assert.Equal("HeadLightsGlass", Get<Renderer>("HeadLightsGlass").material.name);
 
         prices.SetFrontBumper(1);
         Assert.False(Shown("Grille"));
