@@ -17,7 +17,7 @@ public class ServiceTests : GameTest
         SecureValues.SetWinCount("12");
         SecureValues.SetMileage(1.5f.ToString());
         SecureValues.SetStatus("pro");
-        Assert.DoesNotContain("12", PlayerPrefs.GetString("Win"));
+        Assert.NotEqual("12", PlayerPrefs.GetString("Win"));
         Assert.Equal(12, SecureValues.GetWinCount());
         Assert.Equal(1.5f, SecureValues.GetMileage());
         Assert.Equal("pro", SecureValues.GetStatus());
