@@ -85,6 +85,7 @@ public class SpawnBonus : MonoBehaviour
         boxRims.SetActive(false);
         btnBroke.SetActive(true);
         btnTake.SetActive(false);
+        takeRims = false;
 
         // Day N uses spoilers[N-1] and rims[N-1]. Each Length >= curDay check keeps days past the
         // array end from indexing out of range.
@@ -103,7 +104,7 @@ public class SpawnBonus : MonoBehaviour
             pointer2.SetActive(false);
         }
         // A spoiler comes first. A null entry or a short array falls through to rims, and with
-        // neither, no box is shown.
+        // neither, no box is shown and the take button leads back to the garage.
         if (spoilers.Length >= curDay && spoilers[curDay-1])
         {
             boxSpoiler.SetActive(true);
@@ -112,6 +113,11 @@ public class SpawnBonus : MonoBehaviour
         {
             boxRims.SetActive(true);
             takeRims = true;
+        }
+        else
+        {
+            btnBroke.SetActive(false);
+            btnTake.SetActive(true);
         }
     }
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// In this variant, breaking always spawns the day's spoiler, and taking it switches to the rims
-/// box.
+/// In this variant, breaking the spoiler box spawns the day's spoiler, and taking it switches to
+/// the rims box, whose break spawns the rims.
 /// </summary>
 public class SpawnBonus2 : MonoBehaviour
 {
@@ -24,7 +24,7 @@ public class SpawnBonus2 : MonoBehaviour
 
     private int curDay;
 
-    private GameObject spoiler, rim;
+    private GameObject spoiler, rim, brokenBox;
 
     private bool fade;
     private float alpha = 1.0f;
@@ -78,6 +78,10 @@ public class SpawnBonus2 : MonoBehaviour
         {
             boxRims.SetActive(true);
         }
+        else
+        {
+            btnBroke.SetActive(false);
+        }
     }
 
     public void GoToShowroom()
@@ -106,8 +110,12 @@ public class SpawnBonus2 : MonoBehaviour
     public void OnBtnBroke()
     {
         fade = true;
-        // Always reads spoilers[curDay-1], so this expects the day to have a spoiler.
-        spoiler = Instantiate(spoilers[curDay-1], spawnSpoilers.position, spawnSpoilers.rotation) as GameObject;
+        // Opens the shown box: the spoiler box holds spoilers[curDay-1], the rims box rims[curDay-1].
+        brokenBox = boxSpoiler.activeSelf ? boxSpoiler : boxRims;
+        if (brokenBox == boxSpoiler)
+            spoiler = Instantiate(spoilers[curDay-1], spawnSpoilers.position, spawnSpoilers.rotation) as GameObject;
+        else
+            rim = Instantiate(rims[curDay-1], spawnRims.position, spawnRims.rotation) as GameObject;
         
         btnBroke.SetActive(false);
         btnTake.SetActive(true);
@@ -117,9 +125,9 @@ public class SpawnBonus2 : MonoBehaviour
     {
         Debug.Log(curDay);
 
-        // Uses the same bounds check as FirstInit. Without rims for the day, taking leaves every
-        // object as it is.
-        if (rims.Length >= curDay && rims[curDay - 1])
+        // Uses the same bounds check as FirstInit. Without rims for the day, or once the rims box is
+        // shown, taking leaves every object as it is.
+        if (!boxRims.activeSelf && rims.Length >= curDay && rims[curDay - 1])
         {
             Debug.Log("1");
             boxSpoiler.SetActive(false);
@@ -136,8 +144,8 @@ public class SpawnBonus2 : MonoBehaviour
         {
             // Scaled by 0.4, the fade lasts 1 / 0.4 = 2.5 seconds.
             alpha -= Time.deltaTime * 0.4f;
-            // Only the spoiler box is faded here.
-            boxSpoiler.GetComponent<Renderer>().material.SetColor("_Color", new Color(1, 1, 1, alpha));
+            // Only the box that was broken is faded.
+            brokenBox.GetComponent<Renderer>().material.SetColor("_Color", new Color(1, 1, 1, alpha));
             if (alpha <= 0)
             {
                 alpha = 1;

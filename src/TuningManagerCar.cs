@@ -110,8 +110,8 @@ public class TuningManagerCar : MonoBehaviour {
     public Transform spawnRimsRR;
 
     /// <summary>
-    /// The offset applied by the last SetLowRide call. It is added back before the next offset is
-    /// subtracted, so heights replace each other instead of adding up.
+    /// The offset applied by the last SetLowRide call. It is undone before the next offset is
+    /// applied, so heights replace each other instead of adding up.
     /// </summary>
     float prevHeight = 0f;
 
@@ -353,8 +353,8 @@ public class TuningManagerCar : MonoBehaviour {
         {
             // Outside the garage the wheels move instead of the chassis, by the same relative
             // amount.
-            wheels.localPosition += new Vector3(0f, prevHeight, 0f); // so lowride effect is resetable and appliable to many cars
-            wheels.localPosition -= new Vector3(0f, deltaHeight[num], 0f);
+            wheels.localPosition -= new Vector3(0f, prevHeight, 0f); // so lowride effect is resetable and appliable to many cars
+            wheels.localPosition += new Vector3(0f, deltaHeight[num], 0f);
             prevHeight = deltaHeight[num];
         }
     }

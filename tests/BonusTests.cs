@@ -67,6 +67,17 @@ public class BonusTests : GameTest
         Assert.False(EngineLoop.Find("PrizeRims1(Clone)"));
         Wait(1f);
         Assert.Equal(0f, Get<Image>("FaderGarage").color.a);
+
+        // A second visit starts again with the spoiler; a day with neither prize only leads back.
+        bonus.GoToShowroom();
+        bonus.OnBtnBroke();
+        Assert.True(EngineLoop.Find("PrizeSpoiler1(Clone)"));
+        SecureValues.SetCurDay("4");
+        bonus.GoToShowroom();
+        Assert.False(EngineLoop.Find("BtnBroke").activeSelf);
+        bonus.OnBtnTake();
+        Wait(0.2f);
+        Assert.True(Shown("Cars"));
     }
 
     [Fact]
@@ -84,6 +95,12 @@ public class BonusTests : GameTest
         bonus.OnBtnTake();
         Assert.True(Shown("BoxRims") && Shown("BtnBroke"));
         Assert.False(Shown("BoxSpoiler") || Shown("BtnTake"));
+        bonus.OnBtnBroke();
+        Assert.True(EngineLoop.Find("PrizeRims1(Clone)"));
+        Wait(2.6f);
+        Assert.True(Get<Renderer>("BoxRims").material.GetColor("_Color").a <= 0);
+        bonus.OnBtnTake();
+        Assert.False(Shown("BtnBroke"));
 
         bonus.OnBtnNext();
         Wait(0.5f);
@@ -91,5 +108,14 @@ public class BonusTests : GameTest
         Wait(0.6f);
         Assert.True(Shown("Cars"));
         Assert.False(Shown("Showroom"));
+
+        // A day with rims only breaks the rims box; a day with neither has nothing to break.
+        SecureValues.SetCurDay("3");
+        bonus.GoToShowroom();
+        bonus.OnBtnBroke();
+        Assert.True(EngineLoop.Find("PrizeRims3(Clone)"));
+        SecureValues.SetCurDay("4");
+        bonus.GoToShowroom();
+        Assert.False(EngineLoop.Find("BtnBroke").activeSelf);
     }
 }

@@ -120,7 +120,7 @@ public class TuningTests : GameTest
         car.spawnRimsFR.position = new Vector3(1, 0, 0);
         car.SetInstalledPartsStr("110000110", false);
         car.SetInstalledPartsStr2("00009999", false);
-        Assert.Equal(-0.05f, car.wheels.localPosition.y, 4);
+        Assert.Equal(0.05f, car.wheels.localPosition.y, 4);
         Assert.True(car.frontBumper[1].activeSelf && car.rimsRR[1].activeSelf);
         Assert.False(car.frontBumper[0].activeSelf);
         Assert.Equal("SpoilerBonus0(Clone)", car.spawnSpoiler.GetChild(0).name);
