@@ -15,14 +15,14 @@ public class ToggleCarDamage : MonoBehaviour
 
     void Awake()
     {
-        Light[] helloThere = FindObjectsOfType<Light>();
+        Light[] lights = FindObjectsOfType<Light>();
 
         // A directional light counts as day: the saved shadow setting is applied and Night is
         // stored as 0. Without one, shadows are forced off, the first child is hidden and Night
         // becomes 1.
-        foreach (Light trend in helloThere)
+        foreach (Light light in lights)
         {
-            if (trend.type == LightType.Directional)
+            if (light.type == LightType.Directional)
             {
                 LoadSetting();
                 PlayerPrefs.SetInt("Night", 0);
