@@ -618,15 +618,14 @@ public class TuningManagerCar : MonoBehaviour {
 
     public void RefreshParts(CarPartCategories cat)
     {
-        // Positions 0, 1, 4, 5 and 6 are read as literals, while spoiler and wheels go through the
-        // enum cast. Both must keep matching the order of CarPartCategories.
+        // Each slot of installedPartsInt is read at its category's index in CarPartCategories.
         switch (cat)
         {
             case CarPartCategories.BumperFront:
-                SetFrontBumper(installedPartsInt[0], true);
+                SetFrontBumper(installedPartsInt[(int)CarPartCategories.BumperFront], true);
                 break;
             case CarPartCategories.BumperRear:
-                SetRearBumper(installedPartsInt[1], true);
+                SetRearBumper(installedPartsInt[(int)CarPartCategories.BumperRear], true);
                 break;
             // The spoiler and its bonus each check the other's slot, so both setters run to resync
             // visibility. For bonus categories the bonus runs first.
@@ -636,13 +635,13 @@ public class TuningManagerCar : MonoBehaviour {
                 SetSpoilerBonus(installedPartsInt2[0], true);
                 break;
             case CarPartCategories.RearLights:
-                SetRearLights(installedPartsInt[4], true);
+                SetRearLights(installedPartsInt[(int)CarPartCategories.RearLights], true);
                 break;
             case CarPartCategories.HeadLights:
-                SetFrontLights(installedPartsInt[5], true);
+                SetFrontLights(installedPartsInt[(int)CarPartCategories.HeadLights], true);
                 break;
             case CarPartCategories.LowRide:
-                SetLowRide(installedPartsInt[6], true);
+                SetLowRide(installedPartsInt[(int)CarPartCategories.LowRide], true);
                 break;
             case CarPartCategories.Wheels:
                 Debug.Log("2 " + (int)CarPartCategories.Wheels + " " + installedPartsInt2[1]);
@@ -737,12 +736,12 @@ public class TuningManagerCar : MonoBehaviour {
     {
         if (myCar)
         {
-            SetFrontBumper(installedPartsInt[0], myCar);
-            SetRearBumper(installedPartsInt[1], myCar);
+            SetFrontBumper(installedPartsInt[(int)CarPartCategories.BumperFront], myCar);
+            SetRearBumper(installedPartsInt[(int)CarPartCategories.BumperRear], myCar);
             SetSpoiler(installedPartsInt[(int)CarPartCategories.Spoyler], myCar);
-            SetRearLights(installedPartsInt[4], myCar);
-            SetFrontLights(installedPartsInt[5], myCar);
-            SetLowRide(installedPartsInt[6], myCar);
+            SetRearLights(installedPartsInt[(int)CarPartCategories.RearLights], myCar);
+            SetFrontLights(installedPartsInt[(int)CarPartCategories.HeadLights], myCar);
+            SetLowRide(installedPartsInt[(int)CarPartCategories.LowRide], myCar);
             SetRims(installedPartsInt[(int)CarPartCategories.Wheels], myCar);
 
             if (isGarage)
@@ -753,12 +752,12 @@ public class TuningManagerCar : MonoBehaviour {
             installedPartsStr = tuningStr;
             ParseInstalledPartsStr(installedPartsStr);
 
-            SetFrontBumper(installedPartsInt[0], myCar);
-            SetRearBumper(installedPartsInt[1], myCar);
+            SetFrontBumper(installedPartsInt[(int)CarPartCategories.BumperFront], myCar);
+            SetRearBumper(installedPartsInt[(int)CarPartCategories.BumperRear], myCar);
             SetSpoiler(installedPartsInt[(int)CarPartCategories.Spoyler], myCar);
-            SetRearLights(installedPartsInt[4], myCar);
-            SetFrontLights(installedPartsInt[5], myCar);
-            SetLowRide(installedPartsInt[6], myCar);
+            SetRearLights(installedPartsInt[(int)CarPartCategories.RearLights], myCar);
+            SetFrontLights(installedPartsInt[(int)CarPartCategories.HeadLights], myCar);
+            SetLowRide(installedPartsInt[(int)CarPartCategories.LowRide], myCar);
             SetRims(installedPartsInt[(int)CarPartCategories.Wheels], myCar);
         }
     }
