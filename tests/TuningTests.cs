@@ -65,7 +65,7 @@ public class TuningTests : GameTest
         Assert.Equal(-0.05f, Get<Transform>("Body").localPosition.y, 4);
         Assert.True(Get<CommonPart>("LowRidePart1").selected);
         Assert.False(Get<CommonPart>("LowRidePart0").selected);
-        Assert.Equal(1, Car().installedPartsInt[6]);
+        Assert.Equal(1, Car().installedPartsInt[(int)CarPartCategories.LowRide]);
     }
 
     [Fact]
@@ -78,7 +78,7 @@ public class TuningTests : GameTest
         tuning.OnBtnPart(0);
         Assert.True(Shown("SpoilerBonus0"));
         Assert.False(Shown("Spoiler0"));
-        Assert.Equal(9, Car().installedPartsInt[2]);
+        Assert.Equal(9, Car().installedPartsInt[(int)CarPartCategories.Spoyler]);
         tuning.OnBtnCategory((int)CarPartCategories.Spoyler);
         tuning.OnBtnPart(1);
         Assert.True(Shown("Spoiler1"));
