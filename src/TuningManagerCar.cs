@@ -287,12 +287,12 @@ public class TuningManagerCar : MonoBehaviour {
                 {
                     // Outside the garage the bonus spoiler is spawned as a new child of
                     // spawnSpoiler instead of toggled, so each call adds another instance.
-                    GameObject spoiler = Instantiate(spoilerBonus[num], spawnSpoiler.position, spawnSpoiler.rotation, spawnSpoiler);
+                    Instantiate(spoilerBonus[num], spawnSpoiler.position, spawnSpoiler.rotation, spawnSpoiler);
                 }
             }
             else
             {
-                GameObject spoiler = Instantiate(spoilerBonus[num], spawnSpoiler.position, spawnSpoiler.rotation, spawnSpoiler);
+                Instantiate(spoilerBonus[num], spawnSpoiler.position, spawnSpoiler.rotation, spawnSpoiler);
             }
         }
     }
@@ -602,10 +602,9 @@ public class TuningManagerCar : MonoBehaviour {
 
         PlayerPrefs.SetString("InstalledParts" + carIndex, installedPartsStr);
 
-        string tuningStr2 = null;
         // Each field is padded to two digits. Example: [99, 3, 99, 99] becomes "99039999", the
         // format ParseInstalledPartsStr2 expects.
-        tuningStr2 = installedPartsInt2[0].ToString("00") +
+        string tuningStr2 = installedPartsInt2[0].ToString("00") +
               installedPartsInt2[1].ToString("00") +
               installedPartsInt2[2].ToString("00") +
               installedPartsInt2[3].ToString("00");
