@@ -124,7 +124,7 @@ public class SocialInstance : SocialBehaviour {
         // Full progress of 100 counts as an unlock.
         PlayGamesPlatform.Instance.ReportProgress(
 			achievement,
-			(double)100,
+			100,
 			(bool result) => {
 				Debug.LogFormat("Unlock achievement {0} - result: {1}", achievement, result);
 			}

@@ -151,11 +151,11 @@ public class SpawnBonus : MonoBehaviour
         fade = true;
         if (!takeRims)
         {
-           spoiler = Instantiate(spoilers[curDay-1], spawnSpoilers.position, spawnSpoilers.rotation) as GameObject;
+           spoiler = Instantiate(spoilers[curDay-1], spawnSpoilers.position, spawnSpoilers.rotation);
         }
         else
         {
-            rim = Instantiate(rims[curDay-1], spawnRims.position, spawnRims.rotation) as GameObject;
+            rim = Instantiate(rims[curDay-1], spawnRims.position, spawnRims.rotation);
         }
         btnBroke.SetActive(false);
         btnTake.SetActive(true);

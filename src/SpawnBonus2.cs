@@ -113,9 +113,9 @@ public class SpawnBonus2 : MonoBehaviour
         // Opens the shown box: the spoiler box holds spoilers[curDay-1], the rims box rims[curDay-1].
         brokenBox = boxSpoiler.activeSelf ? boxSpoiler : boxRims;
         if (brokenBox == boxSpoiler)
-            spoiler = Instantiate(spoilers[curDay-1], spawnSpoilers.position, spawnSpoilers.rotation) as GameObject;
+            spoiler = Instantiate(spoilers[curDay-1], spawnSpoilers.position, spawnSpoilers.rotation);
         else
-            rim = Instantiate(rims[curDay-1], spawnRims.position, spawnRims.rotation) as GameObject;
+            rim = Instantiate(rims[curDay-1], spawnRims.position, spawnRims.rotation);
         
         btnBroke.SetActive(false);
         btnTake.SetActive(true);
