@@ -227,14 +227,15 @@ public class GarageController : MonoBehaviour
 
     void CheckUnlockedCars()
     {
-        int k=0;
+        int unlockedCars = 0;
         for (int i = 0; i < cars.Length; i++)
             if (!cars[i].GetComponent<CarLocked>().carLocked || PlayerPrefs.GetInt("Car" + i + "Open", 0) == 1)
-                k++;
+                unlockedCars++;
 
         // The achievement needs every car owned: unlocked by the scene, or saved as Car{i}Open=1
-        // (a car bought earlier and not shown since still reads locked); with 5 cars, k must reach 5.
-        if (k == cars.Length)
+        // (a car bought earlier and not shown since still reads locked); with 5 cars, unlockedCars
+        // must reach 5.
+        if (unlockedCars == cars.Length)
             if (SocialInstance.Instance)
                 SocialInstance.Instance.UnlockAchievement(GPGSIds.achievement_unlock_all_cars);
     }
