@@ -31,7 +31,7 @@ public class SpawnBonus : MonoBehaviour
     private bool takeRims, fade;
     private float alpha = 1.0f;
 
-    IEnumerator OnBtnNextCoroutine()
+    IEnumerator OnBtnTakeCoroutine()
     {
         // Waits about one frame before hiding the take button.
         yield return new WaitForSeconds(Time.deltaTime);
@@ -164,7 +164,7 @@ public class SpawnBonus : MonoBehaviour
 
     public void OnBtnTake()
     {
-        StartCoroutine(OnBtnNextCoroutine());
+        StartCoroutine(OnBtnTakeCoroutine());
     }
 
     private void Update()
