@@ -39,15 +39,15 @@ public class DailyGifts : MonoBehaviour {
 			DateTime now = DateTime.Now;
 		
 			// Создаем переменную с последнеей датой входа в игру
-			DateTime late = DateTime.Now;
+			DateTime lastPlayTime = DateTime.Now;
 		
 			// Проверка на первый вход - если это первый вход, выводим панель с наградой
 
 			if (PlayerPrefs.HasKey("LastPlayTime")) {
 			
-				// Without a saved date, late stays equal to now, so the gap check below fails and
-				// a first launch shows only the day-one gift.
-				late = SecureValues.GetDateLate();
+				// Without a saved date, lastPlayTime stays equal to now, so the gap check below
+				// fails and a first launch shows only the day-one gift.
+				lastPlayTime = SecureValues.GetDateLate();
 
 			} else {
 				// Если это первый вход - выводим сообщение на первый день
@@ -64,10 +64,10 @@ public class DailyGifts : MonoBehaviour {
 			}
 		
 			// Проверяем последнее время входа и сегодняшнаю дату
-			if (DateTime.Compare(late, now) <= 0) {	
+			if (DateTime.Compare(lastPlayTime, now) <= 0) {	
 			
 				// Вычисляем разницу в днях между сегодняшним днем и последним входом в игру
-				if ((now - late).TotalDays > 1) {
+				if ((now - lastPlayTime).TotalDays > 1) {
 					
 					// Получаем текущий день
 					curDay = SecureValues.GetCurDay();
